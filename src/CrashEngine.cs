@@ -1,0 +1,12 @@
+using ConfigEngine;
+using UnityEngine;
+
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Has no members, so attaching it has no effect.
+/// </summary>
+public class CrashEngine : MonoBehaviour
+{
+   
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ParentGatePopupBtn : MonoBehaviour {
+
+	public void OnBtnClick(){
+		Text mText = GetComponentInChildren<Text>();
+		if(mText){
+			// Each answer button's child Text holds one shown option, parsed back to an int.
+			int result = int.Parse(mText.text);
+			// Any answer closes the popup; only the right one opens the link.
+			if(ParentGatePopup.instance.checkResult(result)){
+				ParentGatePopup.instance.hidePopup();
+				ParentGatePopup.instance.openUrl();  
+			}else{
+				ParentGatePopup.instance.hidePopup();
+			}
+		}
+	}
+
+	public void OnCloseBtnClick(){
+		ParentGatePopup.instance.hidePopup();
+	}
+}

@@ -1,0 +1,10 @@
+using ConfigEngine;
+using UnityEngine;
+
+/// <summary>
+/// Has no members, so attaching it has no effect.
+/// </summary>
+public class PushEngine : MonoBehaviour
+{
+    
+}
