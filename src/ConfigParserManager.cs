@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using ConfigEngine;
+using static ConfigEngine;
 using UnityEngine;
 
 public class ConfigParserManager : MonoBehaviour

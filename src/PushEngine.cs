@@ -1,4 +1,4 @@
-using ConfigEngine;
+using static ConfigEngine;
 using UnityEngine;
 
 /// <summary>
