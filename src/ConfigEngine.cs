@@ -123,6 +123,7 @@ public class ConfigEngine : MonoBehaviour {
         foreach (Game game in mConfig.games) {
             index += game.weight;
             if (maxValue <= index) {
+                PromoteEngine.sInstance.onLoadIconConfig(game.pic_url, game.store_url);
                 return;
             }
         }
@@ -132,6 +133,7 @@ public class ConfigEngine : MonoBehaviour {
         if (mConfig.configs == null) {
             return;
         }
+        ConfigParserManager.getInstance().parseConfig(mConfig);
     }
 
     public class Game {

@@ -16,7 +16,7 @@ public class ConfigParserManager : MonoBehaviour
 
     public static ConfigParserManager getInstance()
     {
-        if (sInstance == null)
+        if (ReferenceEquals(sInstance, null))
         {
             sInstance = new ConfigParserManager();
         }

@@ -22,6 +22,7 @@ public class PromoteEngine : MonoBehaviour, Engine {
         MODE_IMAGE
     }
     public string appName = "PlatBoy";
+    public string promote_url = "https://promote-service.example/";
     static string KEY_LOCAL_CONF = "key_local_conf";
     private string mPicUrl = string.Empty;
     private string mAppUrl = string.Empty;
@@ -79,7 +80,7 @@ public class PromoteEngine : MonoBehaviour, Engine {
 
     }
     IEnumerator LoadNetworkConfig() {
-        string url = "https://promote-service.example/promote/game/" + appName;
+        string url = promote_url + "promote/game/" + appName;
         WWW w = new WWW(url);
 
         while (!w.isDone)
@@ -278,7 +279,7 @@ public class PromoteEngine : MonoBehaviour, Engine {
     //图片路径
     string GetFilePath()
     {
-        return "jar:file://" + Application.dataPath + "!/assets/";
+        return Application.persistentDataPath + "/";
     }
 
     string GetFileName(string url)

@@ -201,6 +201,7 @@ namespace UnityEngine
         /// <summary>Plays one frame: due Starts, Update, due Invokes, coroutine steps; then the clock moves on.</summary>
         public static void Frame(float seconds)
         {
+            var steps = routines.ToList();
             var all = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps).ToList();
             foreach (var c in all)
                 if (!c.started && live(c)) { c.started = true; c.send("Start"); }
@@ -211,7 +212,7 @@ namespace UnityEngine
                 invokes.Remove(i);
                 if (i.owner) i.owner.send(i.method);
             }
-            foreach (var r in routines.ToList())
+            foreach (var r in steps)
                 if (!live(r.owner) || (!(r.routine.Current is WWW w) || w.isDone) && !next(r.routine)) routines.Remove(r);
             time += seconds;
         }

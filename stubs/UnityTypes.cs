@@ -198,7 +198,6 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string dataPath = AppContext.BaseDirectory;
         public static string persistentDataPath = Directory.CreateDirectory(Path.Combine(AppContext.BaseDirectory, "persistent")).FullName;
 
         /// <summary>The device's browser is not rebuilt: prints the URL.</summary>
@@ -207,7 +206,7 @@ namespace UnityEngine
         public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
     }
 
-    /// <summary>A real GET: http(s) in the background, file:// from disk at once.</summary>
+    /// <summary>A real GET in the background: http(s) through HttpClient, file:// from disk.</summary>
     public class WWW
     {
         static readonly HttpClient client = new HttpClient();
@@ -216,15 +215,12 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            if (url.StartsWith("file://")) load(() => File.ReadAllBytes(url.Substring(7)));
-            else Task.Run(() => load(() => client.GetByteArrayAsync(url).Result));
-        }
-
-        void load(Func<byte[]> get)
-        {
-            try { bytes = get(); }
-            catch (Exception e) { error = (e.InnerException ?? e).Message; }
-            done = true;
+            Task.Run(() =>
+            {
+                try { bytes = url.StartsWith("file://") ? File.ReadAllBytes(url.Substring(7)) : client.GetByteArrayAsync(url).Result; }
+                catch (Exception e) { error = (e.InnerException ?? e).Message; }
+                done = true;
+            });
         }
 
         public bool isDone => done;
