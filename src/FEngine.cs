@@ -106,6 +106,7 @@ public class FEngine : MonoBehaviour {
 
     public void OpenGameCenter() {
         if (gameCenter) {
+            gameCenter.ShowLeaderboard();
         }
     }
 }

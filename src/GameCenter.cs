@@ -20,6 +20,7 @@ public class GameCenter : MonoBehaviour
 
 		if (!isAuthent)
 		{
+			Social.localUser.Authenticate(HandleAuthenticated);
 		}
 	}
 
@@ -43,6 +44,7 @@ public class GameCenter : MonoBehaviour
 	{
 		if (isAuthent)
 		{
+			Social.ReportScore(score, leaderboardId, HandleScoreReported);
 		}
 	}
 
@@ -55,6 +57,7 @@ public class GameCenter : MonoBehaviour
 	{
 		if (isAuthent)
 		{
+			Social.ReportProgress(achievementID, progress, HandleAchievementReported);
 		}
 	}
 
@@ -67,6 +70,7 @@ public class GameCenter : MonoBehaviour
 	{
 		if (isAuthent)
 		{
+			Social.ShowLeaderboardUI();
 		}
 		else
 		{
@@ -78,6 +82,7 @@ public class GameCenter : MonoBehaviour
 	{
 		if (isAuthent)
 		{
+			Social.ShowAchievementsUI();
 		}
 		else
 		{

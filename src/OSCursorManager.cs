@@ -17,5 +17,6 @@ public class OSCursorManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        Cursor.visible = status == CursorStatus.ENABLED;
     }
 }
