@@ -213,7 +213,10 @@ namespace UnityEngine
                 if (i.owner) i.owner.send(i.method);
             }
             foreach (var r in steps)
-                if (!live(r.owner) || (!(r.routine.Current is WWW w) || w.isDone) && !next(r.routine)) routines.Remove(r);
+            {
+                bool waiting = r.routine.Current is WWW w && !w.isDone;
+                if (!live(r.owner) || !waiting && !next(r.routine)) routines.Remove(r);
+            }
             time += seconds;
         }
 
