@@ -48,6 +48,8 @@ public class AccessibleEngine : MonoBehaviour, Engine
         int sceneId = getSceneId(sceneName);
         mHelper.onSceneStart(sceneId);
         List<AccessibleItem> items = getItemList(sceneName);
+        // Items of an earlier visit to this scene were destroyed with it and are dropped.
+        items.RemoveAll(item => item == null);
         // Ascending id order decides the order rects reach the plugin; equal ids have no fixed
         // order.
         items.Sort(SortByScore);

@@ -89,6 +89,7 @@ public class ConfigEngine : MonoBehaviour {
         // Any network error falls back to the stored or bundled copy.
         if (w.error != null) {
             Debug.LogError(w.error);
+            w.Dispose();
             loadLocalConfig();
             yield break;
         }
@@ -104,25 +105,25 @@ public class ConfigEngine : MonoBehaviour {
         } catch (JsonException e) {
             Debug.Log("loadNetworkConfig exception:" + e.ToString());
         }
-        
+        w.Dispose();
     }
 
     private void handleConfig() {
         parseConfigs();
-        // Weighted pick. The int overload of Random.Range excludes its max, hence weight + 1.
-        // Example: weights 2 and 3 give a total of 5 and a roll of 0..5. A roll of 0..2 lands on
-        // the first game and 3..5 on the second. An empty list always rolls 0 and matches nothing.
+        // Weighted pick. The int overload of Random.Range excludes its max.
+        // Example: weights 2 and 3 give a total of 5 and a roll of 0..4. A roll of 0..1 lands on
+        // the first game and 2..4 on the second. An empty list always rolls 0 and matches nothing.
         int weight = 0;
         foreach (Game game in mConfig.games) {
             weight += game.weight;
         }
 
-        int maxValue = Random.Range(0, weight + 1);
+        int maxValue = Random.Range(0, weight);
 
         int index = 0;
         foreach (Game game in mConfig.games) {
             index += game.weight;
-            if (maxValue <= index) {
+            if (maxValue < index) {
                 PromoteEngine.sInstance.onLoadIconConfig(game.pic_url, game.store_url);
                 return;
             }

@@ -85,10 +85,12 @@ public class FEngine : MonoBehaviour {
     }
 
     /// <summary>
-    /// uEngine is only created in init when enableUmeng is on.
+    /// uEngine is only created in init when enableUmeng is on; with it off, events are dropped.
     /// </summary>
     public static void postEvent(String ev) {
-        sInstance.uEngine.Event(ev);
+        if (sInstance.uEngine) {
+            sInstance.uEngine.Event(ev);
+        }
     }
 
     /// <summary>

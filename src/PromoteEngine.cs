@@ -92,13 +92,15 @@ public class PromoteEngine : MonoBehaviour, Engine {
         {
             Debug.LogError(w.error);
         }
+        else
+        {
+            //write result to local pref
+            PlayerPrefs.SetString(KEY_LOCAL_CONF, w.text);
+        }
+        w.Dispose();
 
-        //write result to local pref
-        PlayerPrefs.SetString(KEY_LOCAL_CONF, w.text);
-
-
-        // The text saved just above is what LoadLocalConfig parses, so fresh and cached responses
-        // share one parser.
+        // The text saved just above (or, after a failed fetch, the last good one) is what
+        // LoadLocalConfig parses, so fresh and cached responses share one parser.
         LoadLocalConfig();
     }
 

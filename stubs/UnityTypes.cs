@@ -206,7 +206,7 @@ namespace UnityEngine
     }
 
     /// <summary>A real GET in the background: http(s) through HttpClient, file:// from disk.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient();
         byte[] bytes = new byte[0];
@@ -226,6 +226,8 @@ namespace UnityEngine
         public string error { get; private set; }
         public string text => Encoding.UTF8.GetString(bytes);
         public Texture2D texture => Texture2D.decode(bytes);
+
+        public void Dispose() => bytes = null;
     }
 
     /// <summary>The sign-in service is not rebuilt: the local player is signed in, and each call prints what it got.</summary>

@@ -40,6 +40,11 @@ public class AccessibleTests : SceneTest
 
         Application.LoadLevel("Level");
         var menuAgain = scene("menu");
+        var playAgain = add<RectTransform>("Play", menuAgain).gameObject.AddComponent<AccessibleUIItem>();
+        (playAgain.id, playAgain.desc, playAgain.sceneName) = (2, "play", "menu");
+        int before = printed.Length;
+        this.play(() => printed.IndexOf("onSceneStart(1)", before) >= 0);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(printed.Substring(before), "addSceneRect"));
         scene("shop");
         this.play(() => !menuAgain.gameObject.activeSelf);
     }

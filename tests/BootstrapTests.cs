@@ -29,8 +29,11 @@ public class BootstrapTests : SceneTest
         fe.urlFb = "https://fb.example/kids";
         fe.urlTw = "https://tw.example/kids";
         fe.urlGp = "https://gp.example/kids";
+        fe.enableUmeng = false;
         var menu = add<ButtonCallback>("Menu");
         play();
+        FEngine.postEvent("menu");
+        Assert.DoesNotContain("Umeng", printed);
         menu.OnFacebookBtn();
         menu.OnTwitterBtn();
         menu.OnGoogleBtn();

@@ -87,14 +87,14 @@ public class PromoteTests : SceneTest
         string json = "{\"name\":\"Boy\",\"pic_url\":\"" + file("pic.png") + "\",\"app_url\":\"market://boy\"}";
         System.IO.Directory.CreateDirectory(dir + "promote/game");
         file("promote/game/PlatBoy", json);
-        for (int run = 0; run < 2; run++)
+        for (int run = 0; run < 3; run++)
         {
             Host.Reset();
             var imagePanel = new GameObject("ImagePanel");
             imagePanel.SetActive(false);
             var promote = add<PromoteEngine>("Promote");
             promote.mMode = PromoteEngine.PromoteMode.MODE_IMAGE;
-            promote.promote_url = "file://" + dir;
+            promote.promote_url = run < 2 ? "file://" + dir : "http://127.0.0.1:1/";
             promote.mImagePanel = imagePanel;
             promote.mPicImage = imagePanel.AddComponent<Image>();
             imagePanel.AddComponent<PromoteBtnCallBack>();
