@@ -52,7 +52,7 @@ public class AccessibleEngine : MonoBehaviour, Engine
         items.RemoveAll(item => item == null);
         // Ascending id order decides the order rects reach the plugin; equal ids have no fixed
         // order.
-        items.Sort(SortByScore);
+        items.Sort(SortById);
 
 
         foreach (var item in items)
@@ -61,7 +61,7 @@ public class AccessibleEngine : MonoBehaviour, Engine
         }
     }
 
-    private int SortByScore(AccessibleItem p1, AccessibleItem p2)
+    private int SortById(AccessibleItem p1, AccessibleItem p2)
     {
         if (p1.id > p2.id)
             return 1;
