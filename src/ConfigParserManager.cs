@@ -42,17 +42,17 @@ public class ConfigParserManager : MonoBehaviour
     /// Values from the config overwrite preset keys, and unknown keys are added rather than
     /// ignored.
     /// </summary>
-    public void parseConfig(Config mConfig)
+    public void parseConfig(Config config)
     {
-        foreach (CommonCfg sCfg in mConfig.configs)
+        foreach (CommonCfg cfg in config.configs)
         {
-            if (configTable.ContainsKey(sCfg.key))
+            if (configTable.ContainsKey(cfg.key))
             {
-                configTable[sCfg.key] = sCfg.value;
+                configTable[cfg.key] = cfg.value;
             }
             else
             {
-                configTable.Add(sCfg.key, sCfg.value);
+                configTable.Add(cfg.key, cfg.value);
             }
         }
     }

@@ -4,10 +4,10 @@ using UnityEngine.UI;
 public class ParentGatePopupBtn : MonoBehaviour {
 
 	public void OnBtnClick(){
-		Text mText = GetComponentInChildren<Text>();
-		if(mText){
+		Text answerText = GetComponentInChildren<Text>();
+		if(answerText){
 			// Each answer button's child Text holds one shown option, parsed back to an int.
-			int result = int.Parse(mText.text);
+			int result = int.Parse(answerText.text);
 			// Any answer closes the popup; only the right one opens the link.
 			if(ParentGatePopup.instance.checkResult(result)){
 				ParentGatePopup.instance.hidePopup();
