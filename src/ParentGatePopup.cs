@@ -68,7 +68,7 @@ public class ParentGatePopup : MonoBehaviour {
     /// 验证
     /// </summary>
     public bool checkResult(int num) {
-		return mTotal == num ? true : false;
+		return mTotal == num;
     }
 
     /// <summary>

@@ -16,7 +16,7 @@ public class PromoteEngine : MonoBehaviour, Engine {
     private Texture2D newTexture;
     PromoteIconPanel mIconPanel;
     public PromoteMode mMode;
-    public enum PromoteMode : int
+    public enum PromoteMode
     {
         MODE_ICON,
         MODE_IMAGE
@@ -124,7 +124,6 @@ public class PromoteEngine : MonoBehaviour, Engine {
         {
             yield break;
         }
-        string imgPath = GetFilePath() + GetFileName(mIconUrl);
         WWW w = new WWW(mIconUrl);
         // Yielding the WWW waits until the download finishes.
         yield return w;
@@ -288,8 +287,7 @@ public class PromoteEngine : MonoBehaviour, Engine {
     {
         // Example: a hash of -12345 gives the file name "-12345", with no extension. The same URL
         // always maps to the same name within one run.
-        string name = url.GetHashCode() + string.Empty;
-        return name;
+        return url.GetHashCode() + string.Empty;
     }
 
     //关闭游戏大图
